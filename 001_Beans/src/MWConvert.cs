@@ -522,7 +522,7 @@ namespace Beans
 			if(nodo.SelectSingleNode("data_scadenza")!=null) {
 				data = nodo.SelectSingleNode("data_scadenza").InnerText;
 				if( !String.IsNullOrEmpty(data) ) 
-					esenzione.DataRilascio = 
+					esenzione.DataScadenza = 
 							DateTime.ParseExact(data,MW_FORMAT_TEMPLATE,theCultureInfo);
 			}
 			if(nodo.SelectSingleNode("numero_esenzione")!=null)

@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds everything and runs the tests (WinForms tests need a display: Xvfb).
+set -euo pipefail
+cd "$(dirname "$0")/.."
+scripts/setup.sh
+dotnet build DematReport.slnx
+xvfb-run -a dotnet test DematReport.slnx --no-build "$@"
