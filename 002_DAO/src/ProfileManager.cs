@@ -20,13 +20,13 @@ namespace DAO
 
         private const String INTEGRAZIONE_SOLE = "integrazione_sole";
         private const String INTEGRAZIONE_SISS = "integrazione_siss";
-		private const String INTEGRAZIONE_SIST = "Integrazione_Puglia";
+		private const String INTEGRAZIONE_SIST = "integrazione_puglia";
         private const String INTEGRAZIONE_MEDIR = "integrazione_sardegna";
         private const String INTEGRAZIONE_TOSCANA = "integrazione_toscana";
 		private const String INTEGRAZIONE_DOGE = "integrazione_doge";
 		private const String INTEGRAZIONE_PADOVA15 = "integrazione_pd_ulss15";
 		private const String INTEGRAZIONE_PADOVA16 = "integrazione_pd_ulss16";
-		private const String INTEGRAZIONE_AMPERE = "Integrazione_apss";
+		private const String INTEGRAZIONE_AMPERE = "integrazione_apss";
 		private const String INTEGRAZIONE_UMBRIA = "integrazione_webred2";
 		private const String INTEGRAZIONE_SOGEI = "integrazione_sogei";
 		private const String INTEGRAZIONE_SOGEI_INPS = "integrazione_sogei_inps";

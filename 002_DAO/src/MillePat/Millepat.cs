@@ -80,13 +80,12 @@ namespace DAO.MillePat
             mwIdApplicazione = idApplicazione;
             mwSwChiamante = swChiamante;
 
-            // GetTypeFromProgID returns null when the ProgID is not registered. CreateInstance
-            // then throws, and that is reported as a false return.
-            ole_millepatType = System.Type.GetTypeFromProgID("Sylenor.Server");
-
             try
             {
-                ole_millepat = System.Activator.CreateInstance(ole_millepatType);
+                // CreateObject throws when the ProgID is not registered, and that is reported as
+                // a false return.
+                ole_millepat = Microsoft.VisualBasic.Interaction.CreateObject("Sylenor.Server");
+                ole_millepatType = ole_millepat.GetType();
                 log("\'ole_millepat instance: " + ole_millepat.ToString() + '\n');
 
                 // The server object needs its own "new" call after COM activation before it

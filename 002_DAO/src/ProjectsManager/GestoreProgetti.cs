@@ -17,10 +17,9 @@ namespace DAO.ProjectsManager
 
         public GestoreProgetti()
         {
-            // If the ProgID is not registered, GetTypeFromProgID returns null and CreateInstance
-            // throws.
-            ole_gestoreprogettiType = Type.GetTypeFromProgID("GestoreProgetti.clsGestoreProgetti");
-            ole_gestoreprogetti = Activator.CreateInstance(ole_gestoreprogettiType);
+            // If the ProgID is not registered, CreateObject throws.
+            ole_gestoreprogetti = Microsoft.VisualBasic.Interaction.CreateObject("GestoreProgetti.clsGestoreProgetti");
+            ole_gestoreprogettiType = ole_gestoreprogetti.GetType();
         }
 
         public List<string> GetListaProgetti(string nomeprogetto, string codicefiscale)
@@ -79,7 +78,8 @@ namespace DAO.ProjectsManager
 
         public void Dispose()
         {
-            Marshal.ReleaseComObject(ole_gestoreprogetti);
+            if (Marshal.IsComObject(ole_gestoreprogetti))
+                Marshal.ReleaseComObject(ole_gestoreprogetti);
             ole_gestoreprogetti = null;
         }
 
