@@ -4,7 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 SUDO=""; [ "$(id -u)" -eq 0 ] || SUDO=sudo
 missing=""
-for pkg in mono-devel libgdiplus xvfb xauth; do
+for pkg in mono-devel libgdiplus xvfb xauth gcc libx11-dev; do
   dpkg -s "$pkg" >/dev/null 2>&1 || missing="$missing $pkg"
 done
 if [ -n "$missing" ]; then

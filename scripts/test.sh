@@ -3,7 +3,6 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 scripts/setup.sh
-scripts/db.sh
-export SYLENOR_DB="Host=localhost;Database=sylenor;Username=sylenor;Password=sylenor"
+source scripts/db.sh
 dotnet build DematReport.slnx
 xvfb-run -a dotnet test DematReport.slnx --no-build "$@"

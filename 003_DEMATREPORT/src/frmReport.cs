@@ -4,11 +4,9 @@ using System.Diagnostics;
 using System.Reflection;
 using Elvetia.Common.Utilities;
 using System.Windows.Forms;
-using Elvetia.Common.UI.CommandLib;
 using Elvetia.Sylenor.Contract;
 using Elvetia.Common.CommonForms;
 using DEMAT_REPORT.Resources;
-using DEMAT_REPORT.FilePath;
 using log4net;
 using DEMAT_REPORT.Pdf;
 using DEMAT_REPORT.Csv;
@@ -39,6 +37,7 @@ namespace DEMAT_REPORT
         DateTime _dataDaEstratta;
         DateTime _dataAEstratta;
         bool CanCheckData;
+        internal static System.Threading.Thread t;
 
         [DllImport("User32.dll")]
         private static extern int SetForegroundWindow(IntPtr hWnd);
@@ -361,6 +360,7 @@ namespace DEMAT_REPORT
         {
             // This runs in Load, before Shown performs the login and creates the DbExtractor.
             Utils.Init(new DAO.Sylenor.Sylenor());
+            _hook_sylenor_action();
 
             ToolTip tooltipFirst = new ToolTip();
             tooltipFirst.SetToolTip(this.radioButtonMie, "Estrae le prestazioni effettuate su tutti i pazienti  presenti in archivio: propri e in carico ad altri medici");

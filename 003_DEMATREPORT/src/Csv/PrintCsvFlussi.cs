@@ -8,7 +8,6 @@ using log4net.Config;
 using DAO;
 using Beans;
 using Utility;
-using Utility.FarmaRss;
 using DEMAT_REPORT.Resources;
 using System.Data.SqlClient;
 

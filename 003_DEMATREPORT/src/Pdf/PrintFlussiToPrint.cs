@@ -12,8 +12,6 @@ using DebenuPDFLibraryDLL1014;
 using DAO;
 using Beans;
 using Utility;
-using Utility.FarmaRss;
-using RSSUtility;
 using DEMAT_REPORT.Resources;
 
 namespace DEMAT_REPORT.Pdf

@@ -27,4 +27,15 @@ namespace DEMAT_REPORT.Resources
         Rosse_Dematerializzabili
     }
 
+    /// <summary>
+    /// Ambito dell'estrazione, il valore che il filtro di DbExtractor legge: 0 l'utente titolare,
+    /// 1 l'utente prescrittore, 2 titolare e prescrittore, 3 titolare e prescrittore un altro.
+    /// </summary>
+    public enum GestioneEstrazioni
+    {
+        Entrambi = 0,
+        SoloMiei = 1,
+        SoloMiei_SoloMiePrescrizioni = 2,
+        AMieiPazienti = 3
+    }
 }

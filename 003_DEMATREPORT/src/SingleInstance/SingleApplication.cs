@@ -39,6 +39,11 @@ namespace DEMAT_REPORT.SingleInstance
         private static int WM_SHOWME = 0;
 
         /// <summary>
+        /// The global atom this first instance added; deleted when its message loop ends.
+        /// </summary>
+        private static ushort atom;
+
+        /// <summary>
         /// Synchronized on a static method locks on the type, the same object FindPreviousInstance
         /// locks on. The lock is re-entrant on one thread, so the nested lock does not block.
         /// </summary>
@@ -62,8 +67,10 @@ namespace DEMAT_REPORT.SingleInstance
             }
             catch (Exception)
             {
+                NativeMethods.GlobalDeleteAtom(atom);
                 Environment.Exit(1);
             }
+            NativeMethods.GlobalDeleteAtom(atom);
         }
 
         /// <summary>
@@ -84,7 +91,7 @@ namespace DEMAT_REPORT.SingleInstance
                     (Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(GuidAttribute)))).Value;
 
                 //if first instance, create atom then return.
-                int atom = NativeMethods.GlobalFindAtom(uniqueAppString);
+                atom = NativeMethods.GlobalFindAtom(uniqueAppString);
                 // Only the first copy starts device notifications and subscribes
                 // OnCambioPeriferica.
                 if (atom == 0)
