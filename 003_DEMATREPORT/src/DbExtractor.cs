@@ -99,10 +99,10 @@ namespace DEMAT_REPORT
                         {
                             protocollo = temp.Substring(index1 + 2, index2 - index1 - 2);
                             // A token containing '#' is discarded, and the search runs again on
-                            // commento from one character past the "@?" position found in temp.
-                            // When no later token is found, the result is empty.
+                            // commento from one character past the "@?" position found. When no
+                            // later token is found, the result is empty.
                             if (protocollo.Contains("#"))   //controllo se è un protocollo della CTR
-                                protocollo = GetProtocollo(commento, index1 + 1);
+                                protocollo = GetProtocollo(commento, startindex + index1 + 1);
                         }
                     }
                             
@@ -652,10 +652,9 @@ namespace DEMAT_REPORT
      
             foreach (string result in listResult)
             {
-                // Results here are split on commas only, without the quote and newline stripping
-                // or the empty-value filtering done in GetDPCRegion. Each piece is used as it
-                // comes from ExecuteSelectLarge.
-                string[] row = result.Split(',');
+                // Quotes are stripped before splitting on commas, as in GetDPCRegion, but without
+                // its newline stripping or empty-value filtering.
+                string[] row = result.Replace("\"", "").Split(',');
                 foreach (string value in row)
                     listDPC.Add(value);
             }
@@ -1045,7 +1044,7 @@ namespace DEMAT_REPORT
 
             // Keeps every red prescription whose operation type is not 'TER', with no product
             // join. Any such red row is reported as not convertible.
-            sql += "AND i.tipo_operazione <> 'TER' ";
+            sql += "AND i.tipo_operaz <> 'TER' ";
 
             string[] headerNames = { "rowid" };
 
