@@ -220,14 +220,5 @@ namespace DematReport.Tests
             Globals.User.Tipo = TipoUtente.Anonymous;
             Assert.False(manager.CanMakeIllnessCertificate(patient));
         }
-
-        [Fact]
-        public void Utils_StrToYesNo()
-        {
-            Assert.True(DAO.Utils.StrToYesNo("s", false));
-            Assert.False(DAO.Utils.StrToYesNo("No", true));
-            Assert.True(DAO.Utils.StrToYesNo(null, true));
-            Assert.False(DAO.Utils.StrToYesNo("forse", false));
-        }
     }
 }

@@ -13,8 +13,8 @@ namespace DAO
         public const string LICENSE_NAME = "integrazione_sogei";
         public const string LICENSE_NAME_ONLY_INPS = "integrazione_sogei_inps";
 
-        internal const string SW_CHIAMANTE = "DEMAT_REPORT";
-        internal const string ID_APPLICAZIONE = "DEMAT_REPORT";
+        private const string SW_CHIAMANTE = "DEMAT_REPORT";
+        private const string ID_APPLICAZIONE = "DEMAT_REPORT";
         private const string AZIONE_CONTROLLO_LICENZA = "controllo_licenza";
         private const string OPZIONE_CERT_MALATTIA = "_progressivo_invio_cert_malattia";
         private const string OPZIONE_CERT_INVALIDITA = "_progressivo_invio_cert_invalidita";
@@ -45,6 +45,7 @@ namespace DAO
             ACNUser user = new ACNUser(sylenor.User);
             user.HaLicenza = ControlloLicenza(user.CodiceFiscale, LICENSE_NAME);
             user.HaLicenza_solo_inps = ControlloLicenza(user.CodiceFiscale, LICENSE_NAME_ONLY_INPS);
+            // The host let the doctor in; what the licences allow is in the flags above.
             user.PuoEntrare = true;
             user.ProgressivoInvioCertMalattia = LeggiContatore(user.CodiceFiscale + OPZIONE_CERT_MALATTIA);
             user.ProgressivoInvioCertInvalidita = LeggiContatore(user.CodiceFiscale + OPZIONE_CERT_INVALIDITA);
