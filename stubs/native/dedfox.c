@@ -78,27 +78,24 @@ static int compare_records(const void *a, const void *b)
     return c != 0 ? c : ra - rb;
 }
 
-/* Builds the keys of the active tag and sorts the records by them (record order when no tag). */
+/* Builds the keys of the active tag and sorts the records by them. */
 static void build_order(DbfObj *o)
 {
     int n, t;
     free_order(o);
     o->current = -1;
-    if (o->data == NULL)
+    if (o->data == NULL || o->active < 0)
         return;
     o->order = malloc(sizeof(int) * (o->nrecords + 1));
     o->keys = calloc(o->nrecords + 1, sizeof(char *));
     for (n = 0; n < o->nrecords; n++) {
         size_t length = 0;
         o->order[n] = n;
-        if (o->active >= 0)
-            for (t = 0; t < o->tags[o->active].nterms; t++) {
-                Field *f = find_field(o, o->tags[o->active].terms[t]);
-                length += f != NULL ? f->length : 0;
-            }
+        for (t = 0; t < o->tags[o->active].nterms; t++) {
+            Field *f = find_field(o, o->tags[o->active].terms[t]);
+            length += f != NULL ? f->length : 0;
+        }
         o->keys[n] = calloc(length + 1, 1);
-        if (o->active < 0)
-            continue;
         for (t = 0, length = 0; t < o->tags[o->active].nterms; t++) {
             Field *f = find_field(o, o->tags[o->active].terms[t]);
             int i;
@@ -224,7 +221,7 @@ int ObjSeek(int h, const char *value)
     DbfObj *o = get(h);
     size_t length = strlen(value);
     int i;
-    if (o == NULL || o->order == NULL || o->active < 0)
+    if (o == NULL || o->order == NULL)
         return 0;
     o->current = -1;
     for (i = 0; i < o->nrecords; i++) {

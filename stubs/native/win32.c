@@ -6,7 +6,6 @@
  * messages are X atoms, and windows are X windows. */
 #include <X11/Xatom.h>
 #include <X11/Xlib.h>
-#include <stdlib.h>
 #include <string.h>
 
 #define MAXINTATOM 0xC000
