@@ -66,14 +66,21 @@ namespace DematReport.Tests
             }
         }
 
+        /// <summary>
+        /// The message loop runs as the program runs it; a watchdog ends it if it does not return by itself.
+        /// </summary>
         [Fact]
-        public void Start_WithWrongPassword_ShowsTheHostMessageAndCloses()
+        public void Start_WithWrongPassword_ShowsTheHostMessageAndEnds()
         {
             using (var ui = new Ui())
+            using (var watchdog = new Timer { Interval = 5000 })
             using (frmReport form = Ui.Report(Ui.Hex("ui010", "sbagliata")))
             {
-                form.Show();
-                Ui.Pump(100);
+                bool stillRunning = false;
+                watchdog.Tick += (s, e) => { stillRunning = true; watchdog.Stop(); Ui.EndLoop(); };
+                watchdog.Start();
+                SingleApplication.Run(form);
+                Assert.False(stillRunning);
                 Assert.Equal(new[] { "Utente o password non validi", "Invalid or missing command line arguments" }, ui.Messages);
                 Assert.True(Closed(form));
             }

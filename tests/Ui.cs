@@ -106,6 +106,17 @@ namespace DematReport.Tests
         }
 
         /// <summary>
+        /// Ends this thread's message loop. Mono posts the quit message to the main form's window, so
+        /// once that window is gone the loop only ends when the main form is cleared first.
+        /// </summary>
+        public static void EndLoop()
+        {
+            object thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic).GetProperty("Current").GetValue(null);
+            ((ApplicationContext)thread.GetType().GetProperty("Context").GetValue(thread)).MainForm = null;
+            Application.ExitThread();
+        }
+
+        /// <summary>
         /// Whether the host connection still holds the host's automation server.
         /// </summary>
         public static bool Connected(Elvetia.Sylenor.Contract.ISylenor sylenor)

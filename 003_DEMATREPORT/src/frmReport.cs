@@ -199,9 +199,11 @@ namespace DEMAT_REPORT
                     else
                         bApertura_connessione = true;
 
-                    // The wait-cursor lines below still run when the form is closing here.
                     if (!bApertura_connessione)
+                    {
                         this.Close();
+                        return;
+                    }
                     else
                     {
                         this._mille = Globals.Sylenor;

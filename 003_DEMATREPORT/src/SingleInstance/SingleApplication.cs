@@ -142,16 +142,19 @@ namespace DEMAT_REPORT.SingleInstance
         }
 
         /// <summary>
-        /// With spegni false nothing happens. With true, frmReport.t is aborted and Join is polled
-        /// every 15 ms until it returns true, then the process exits with code 0.
+        /// With spegni false nothing happens. With true, frmReport.t, when set, is aborted and Join
+        /// is polled every 15 ms until it returns true; then the process exits with code 0.
         /// </summary>
         private static void SpegniGps(bool spegni = false)
         {
             if (spegni)
             {
-                frmReport.t.Abort();
-                while (!frmReport.t.Join(15))
+                if (frmReport.t != null)
                 {
+                    frmReport.t.Abort();
+                    while (!frmReport.t.Join(15))
+                    {
+                    }
                 }
                 Environment.Exit(0);
             }
