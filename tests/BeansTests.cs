@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Beans;
 using Beans.Controls;
 using Xunit;
@@ -73,27 +74,31 @@ namespace DematReport.Tests
         public void Beans_LoadAndValueFromKey_RoundTrip()
         {
             var acc = new Accertamento();
-            acc.Load(new[] { "nome_prescrizione", "data_richiesta", "codice_nomenclatore_tariffario", "sconosciuta" },
-                     new[] { "Emocromo", "2021-03-04", "90.62.2", "x" });
+            acc.Load(new[] { "nome_prescrizione", "data_richiesta", "codice_nomenclatore_tariffario", "sconosciuta", "data_esecuzione" },
+                     new[] { "Emocromo", "2021-03-04", "90.62.2", "x", "" });
             Assert.Equal("Emocromo", acc.ValueFromKey("nome_prescrizione"));
             Assert.Equal("2021-03-04", acc.ValueFromKey("data_richiesta"));
             Assert.Equal("90.62.2", acc.CodiceAccertamentoNomenclatore);
             Assert.Equal("", acc.ValueFromKey("sconosciuta"));
+            Assert.Equal("", acc.ValueFromKey("data_esecuzione"));
 
             var ese = new Esenzione();
             ese.Load(new[] { "codice_nazionale_esenzione", "data_scadenza" }, new[] { "048", "2024-12-31" });
             Assert.Equal("048", ese.Codice);
             Assert.Equal("2024-12-31", ese.ValueFromKey("data_scadenza"));
+            Assert.Equal("", ese.ValueFromKey("data_rilascio"));
 
             var intoll = new Intolleranza();
             intoll.Load(new[] { "nome_intolleranza", "codice_atc", "data_registrazione" }, new[] { "Penicillina", "J01CA", "2020-02-03" });
             Assert.Equal("J01CA", intoll.ValueFromKey("codice_atc"));
             Assert.Equal("2020-02-03", intoll.ValueFromKey("data_registrazione"));
+            intoll.Load(new[] { "data_registrazione" }, new[] { "" });
+            Assert.Equal("", intoll.ValueFromKey("data_registrazione"));
 
             var pressione = new MisurePressione();
             pressione.Load(new[] { "pressione_massima", "data_esecuzione" }, new[] { "130", "abc" });
             Assert.Equal("130", pressione.Massima);
-            Assert.Equal("0001-01-01", pressione.ValueFromKey("data_esecuzione"));
+            Assert.Null(pressione.ValueFromKey("data_esecuzione"));
 
             var vaccino = new Vaccino();
             vaccino.Load(new[] { "nome_vaccino", "data_scadenza" }, new[] { "Antinfluenzale", "abc" });
@@ -101,14 +106,17 @@ namespace DematReport.Tests
             Assert.Equal("", vaccino.ValueFromKey("data_scadenza"));
 
             var annotazione = new AnnotazioneProblema();
-            annotazione.Load(new[] { "testo_annotazione", "id_problema_mw" }, new[] { "nota", "PR1" });
+            annotazione.Load(new[] { "testo_annotazione", "id_problema_mw", "data_registrazione" }, new[] { "nota", "PR1", "" });
             Assert.Equal("nota", annotazione.Testo);
             Assert.Equal("PR1", annotazione.ValueFromKey("id_problema_mw"));
+            Assert.Equal("", annotazione.ValueFromKey("data_registrazione"));
 
             var paziente = new Paziente { Nome = "Anna", Sesso = Sesso.Femmina };
             Assert.Equal("Anna", paziente.ValueFromKey("nome"));
             Assert.Equal("F", paziente.ValueFromKey("sesso"));
             Assert.Equal("", paziente.ValueFromKey("sconosciuta"));
+            Assert.Equal("", paziente.ValueFromKey("data_nascita"));
+            Assert.Equal("", paziente.ValueFromKey("mmg_data_revoca"));
         }
 
         [Fact]
@@ -146,9 +154,11 @@ namespace DematReport.Tests
         [Fact]
         public void InvaliditaCertificateData_Serialize()
         {
-            var cert = new InvaliditaCertificateData { PazienteCognome = "Rossi", PazienteSesso = Sesso.Maschio, IsArt41 = true };
+            var cert = new InvaliditaCertificateData { PazienteCognome = "Rossi", MedicoCognome = "Verdi", PazienteSesso = Sesso.Maschio, IsArt41 = true };
             string xml = cert.Serialize();
-            Assert.Contains("<PazienteInformazioni_x002F_PazienteCognome>Rossi<", xml);
+            XElement root = XDocument.Parse(xml).Root;
+            Assert.Equal("Rossi", root.Element("PazienteInformazioni").Element("PazienteCognome").Value);
+            Assert.Equal("Verdi", root.Element("MedicoInformazioni").Element("MedicoCognome").Value);
             Assert.Contains(">Maschile<", xml);
             Assert.Contains("<IsArt41>true</IsArt41>", xml);
         }

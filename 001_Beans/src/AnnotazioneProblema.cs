@@ -89,9 +89,9 @@ namespace Beans
                     tipo = value;
                     break;
                 case "data_registrazione":
-                    // The text is parsed with the current culture's date rules.
-                    DateTime.TryParse(value, out aux);
-                    this.dataregistrazione = aux;
+                    // The text is parsed with the current culture's date rules; text that is not a
+                    // date leaves the date unset.
+                    this.dataregistrazione = DateTime.TryParse(value, out aux) ? aux : (DateTime?)null;
                     break;
                 case "id_problema_mw":
                     this.idproblema = value;
@@ -117,6 +117,7 @@ namespace Beans
                     lret = this.tipo;
                     break;
                 case "data_registrazione":
+                    if (this.dataregistrazione == null) break;
                     aux = this.dataregistrazione.Value;
                     // Dates are written as year-month-day regardless of culture; for example, 5
                     // March 2020 becomes "2020-03-05".

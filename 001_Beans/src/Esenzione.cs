@@ -129,17 +129,14 @@ namespace Beans
                 case "nome_esenzione":
                     nome = value;
                     break;
-                // If TryParse fails the out value is DateTime.MinValue, and that is stored, so a
-                // bad date yields a non-null 0001-01-01 rather than null.
+                // A bad date leaves the date null.
                 case "data_rilascio":
                     DateTime derilascio;
-                    DateTime.TryParse(value, out derilascio);
-                    datarilascio = derilascio;
+                    datarilascio = DateTime.TryParse(value, out derilascio) ? derilascio : (DateTime?)null;
                     break;
                 case "data_scadenza":
                     DateTime descad;
-                    DateTime.TryParse(value, out descad);
-                    datascadenza = descad;
+                    datascadenza = DateTime.TryParse(value, out descad) ? descad : (DateTime?)null;
                     break;
             }
         }
@@ -159,11 +156,12 @@ namespace Beans
                     valueToReturn = Nome;
                     break;
                 case "data_rilascio":
-                    // Throws InvalidOperationException if the date was never set. A failed parse
-                    // in SetValuey gives "0001-01-01".
+                    // A date that was never set gives an empty string.
+                    if (DataRilascio == null) break;
                     valueToReturn = DataRilascio.Value.ToString("yyyy-MM-dd");
                     break;
                 case "data_scadenza":
+                    if (DataScadenza == null) break;
                     valueToReturn = DataScadenza.Value.ToString("yyyy-MM-dd");
                     break;
             }

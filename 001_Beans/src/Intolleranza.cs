@@ -106,9 +106,9 @@ namespace Beans
                     this._descrizione = value;
                     break;
                 case "data_registrazione":
-                    // The text is parsed with the current culture's date rules.
-                    DateTime.TryParse(value, out aux);
-                    this._data_registrazione = aux;
+                    // The text is parsed with the current culture's date rules; text that is not a
+                    // date leaves the date unset.
+                    this._data_registrazione = DateTime.TryParse(value, out aux) ? aux : (DateTime?)null;
                     break;
                 case "codice_minsan":
                     this._codice_minsan = value;
@@ -136,6 +136,7 @@ namespace Beans
                     lret = this._descrizione;
                     break;
                 case "data_registrazione":
+                    if (this._data_registrazione == null) break;
                     aux = this._data_registrazione.Value;
                     // The output date format is fixed at year-month-day, for example "2021-11-30".
                     lret = aux.ToString("yyyy-MM-dd");

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Beans;
 
@@ -378,7 +381,19 @@ namespace Beans
             using (StringWriter sw = new StringWriter())
             {
                 ser.Serialize(sw, this);
-                return sw.ToString();
+                // The serializer writes a name such as "PazienteInformazioni/PazienteCognome" as one
+                // element with the slash escaped: each such element goes into its group element.
+                XDocument doc = XDocument.Parse(sw.ToString());
+                foreach (XElement element in doc.Root.Elements().ToList())
+                {
+                    string[] path = XmlConvert.DecodeName(element.Name.LocalName).Split('/');
+                    if (path.Length < 2) continue;
+                    XElement group = doc.Root.Element(path[0]);
+                    if (group == null) element.AddBeforeSelf(group = new XElement(path[0]));
+                    element.Remove();
+                    group.Add(new XElement(path[1], element.Attributes(), element.Nodes()));
+                }
+                return doc.Declaration + Environment.NewLine + doc.ToString();
             }
         }
     }

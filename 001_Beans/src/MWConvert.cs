@@ -86,8 +86,8 @@ namespace Beans
 				{
 					pazid = null;
 					Esenzione esenzione = DecodeEsenzione(nodo,out pazid);
-					// Salto le esenzioni senza id paziente
-					if(String.IsNullOrEmpty(pazid)) {
+					// Salto le esenzioni senza id paziente o senza codice
+					if(String.IsNullOrEmpty(pazid) || esenzione==null) {
 						continue;
 					}
 					// Entries whose patient id is not among the decoded patients are dropped
@@ -97,8 +97,6 @@ namespace Beans
 						// The lists start out null and are created on the first entry. A patient
 						// with no exemptions keeps Esenzioni null, not an empty list.
 						if(paziente.Esenzioni==null) paziente.Esenzioni = new List<Esenzione>();
-						// DecodeEsenzione returns null when CODICE_ESENZIONE is missing, and the
-						// id is still set. So this list can hold null entries.
 						paziente.Esenzioni.Add(esenzione);
 					}
 				}
@@ -506,7 +504,7 @@ namespace Beans
 			Esenzione esenzione = new Esenzione();
 			
 			// Unlike the other decoders, this one returns null with pazid already set when the
-			// code element is missing. The caller then adds that null.
+			// code element is missing. The caller then skips it.
 			if(nodo.SelectSingleNode("CODICE_ESENZIONE")==null) return null;
 			// Both codice and tipo_codice are required on CODICE_ESENZIONE. A missing attribute
 			// throws.

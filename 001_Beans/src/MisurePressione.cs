@@ -119,11 +119,8 @@ namespace Beans
                     this.frequenza_cardiaca = value;
                     break;
                 case "data_esecuzione":
-                    // The TryParse result is not checked. An unparseable date leaves tmpDate at
-                    // DateTime.MinValue, and that value is stored. For example, "abc" stores
-                    // 0001-01-01 rather than null.
-                    DateTime.TryParse(value, out tmpDate);
-                    this.data_esecuzione = tmpDate;
+                    // An unparseable date, for example "abc", stores null.
+                    this.data_esecuzione = DateTime.TryParse(value, out tmpDate) ? tmpDate : (DateTime?)null;
                     break;
                 case "breve_nota_pressione":
                     this.nota = value;
@@ -152,10 +149,9 @@ namespace Beans
                     tmp = this.frequenza_cardiaca;
                     break;
                 case "data_esecuzione":
-                    // This dereferences Value, so reading data_esecuzione when no date was set
-                    // throws InvalidOperationException. The format is fixed, for example
+                    // A date that was never set gives null. The format is fixed, for example
                     // 2015-03-07, regardless of culture.
-                    tmp = this.data_esecuzione.Value.ToString("yyyy-MM-dd");
+                    tmp = this.data_esecuzione.HasValue ? this.data_esecuzione.Value.ToString("yyyy-MM-dd") : null;
                     break;
                 case "breve_nota_pressione":
                     tmp = this.nota;

@@ -122,29 +122,24 @@ namespace Beans
                 case "nome_prescrizione":
                     _nome = value;
                     break;
-                // Parses with the current culture. If parsing fails, TryParse leaves
-                // DateTime.MinValue and that value is stored instead of null, so ValueFromKey then
-                // returns "0001-01-01" rather than an empty string.
+                // Parses with the current culture. If parsing fails, for example on the empty
+                // string ValueFromKey gives for an unset date, the date is left null.
                 case "data_richiesta":
 
                     DateTime dt_a1;
-                    DateTime.TryParse(value, out dt_a1);
-                    _data_richiesta = dt_a1;
+                    _data_richiesta = DateTime.TryParse(value, out dt_a1) ? dt_a1 : (DateTime?)null;
                     break;
                 case "data_esecuzione":
 
-                    // Same parsing rule as data_richiesta: unparsable text becomes
-                    // DateTime.MinValue, not null.
+                    // Same parsing rule as data_richiesta: unparsable text becomes null.
                     DateTime dt_a2;
-                    DateTime.TryParse(value, out dt_a2);
-                    _data_esecuzione = dt_a2;
+                    _data_esecuzione = DateTime.TryParse(value, out dt_a2) ? dt_a2 : (DateTime?)null;
                     break;
                 case "data_esecuzione_presunta":
 
-                    // Same parsing rule: unparsable text becomes DateTime.MinValue, not null.
+                    // Same parsing rule: unparsable text becomes null.
                     DateTime dt_a3;
-                    DateTime.TryParse(value, out dt_a3);
-                    _data_esecuzione_presunta = dt_a3;
+                    _data_esecuzione_presunta = DateTime.TryParse(value, out dt_a3) ? dt_a3 : (DateTime?)null;
                     break;
                 // The exemption key fills the short exemption label, not the exemption code set by
                 // the constructor.

@@ -17,13 +17,17 @@ namespace Beans {
         public ePrescriptionException(string message) : base(message) { }
         public ePrescriptionException(string message, Exception inner) : base(message, inner) { }
         /// <summary>
-        /// Serialization constructor; errortype is not restored from info, and the base
-        /// serialization constructor is not called, so message and inner exception are not restored
-        /// either.
+        /// Serialization constructor; it restores message, inner exception and errortype.
         /// </summary>
         protected ePrescriptionException(
             SerializationInfo info,
-            StreamingContext context) { }
+            StreamingContext context) : base(info, context) {
+            errortype = (ePrescriptionErrorType)info.GetInt32("ErrorType");
+        }
+        public override void GetObjectData(SerializationInfo info, StreamingContext context) {
+            base.GetObjectData(info, context);
+            info.AddValue("ErrorType", (int)errortype);
+        }
         public ePrescriptionException(ePrescriptionErrorType errortype, string message) : base(message) {
             this.errortype = errortype;
         }

@@ -459,9 +459,9 @@ namespace Beans
                 case "codice_fiscale":
                     str_data = this.CodiceFiscale;
                     break;
-                // Casting a null birth date throws InvalidOperationException. A set date is
-                // written as yyyy-MM-dd.
+                // A null birth date gives an empty string. A set date is written as yyyy-MM-dd.
                 case "data_nascita":
+                    if (this.DataNascita == null) break;
                     DateTime dt = (DateTime)this.DataNascita;
                     str_data = dt.ToString("yyyy-MM-dd");
                     break;
@@ -553,15 +553,16 @@ namespace Beans
                 case @"attributi_paziente\rh":
                     str_data = this.rh;
                     break;
-                // Casting a null choice date throws InvalidOperationException. A set date is
-                // written as yyyy-MM-dd.
+                // A null choice date gives an empty string. A set date is written as yyyy-MM-dd.
                 case "mmg_data_scelta":
+                    if (this.MmgDataScelta == null) break;
                     DateTime dt3 = (DateTime)this.MmgDataScelta;
                     str_data = dt3.ToString("yyyy-MM-dd");
                     break;
-                // Casting a null revocation date throws InvalidOperationException, and this is
-                // likely for patients who were never revoked.
+                // A null revocation date, as for patients who were never revoked, gives an empty
+                // string.
                 case "mmg_data_revoca":
+                    if (this.MmgDataRevoca == null) break;
                     DateTime dt4 = (DateTime)this.MmgDataRevoca;
                     str_data = dt4.ToString("yyyy-MM-dd");
                     break;
