@@ -55,13 +55,12 @@ namespace DAO.MillePat
 
             try
             {
-                RegistryKey myKey = LM.OpenSubKey("SOFTWARE\\Elvetia-Teltaza");
-
                 // A missing key makes myKey null, and a missing value makes GetValue return null;
                 // either throws and is caught as "not debug". Only the exact string "yes" turns
-                // logging on.
-                if (myKey.GetValue("debug").Equals("yes"))
-                    return true;
+                // logging on. The key is closed in every case.
+                using (RegistryKey myKey = LM.OpenSubKey("SOFTWARE\\Elvetia-Teltaza"))
+                    if (myKey.GetValue("debug").Equals("yes"))
+                        return true;
             }
             catch (System.Exception)
             {
@@ -146,7 +145,8 @@ namespace DAO.MillePat
                 if (isConnected && isLogged)
                 {
                     log(String.Format("disconnetti\n"));
-                    ole_millepatType.InvokeMember("disconnetti", System.Reflection.BindingFlags.InvokeMethod, null, ole_millepat, null);
+                    // A failed disconnetti, as on a dropped link, still lets destroy and free run.
+                    try { ole_millepatType.InvokeMember("disconnetti", System.Reflection.BindingFlags.InvokeMethod, null, ole_millepat, null); } catch { }
 
                     log(String.Format("destroy\n"));
                     ole_millepatType.InvokeMember("destroy", System.Reflection.BindingFlags.InvokeMethod, null, ole_millepat, null);
@@ -248,12 +248,11 @@ namespace DAO.MillePat
 
         /// <summary>
         /// Rebuilds the COM instance and logs in again with the credentials from the last Connetti.
-        /// Empty credentials stop it. Credentials that were never set are null, not empty, so they
-        /// pass this test and reach Connetti.
+        /// Empty credentials, or credentials that were never set, stop it.
         /// </summary>
         private bool Start()
         {
-            if (mwUsername == string.Empty || mwPassword == string.Empty)
+            if (String.IsNullOrEmpty(mwUsername) || String.IsNullOrEmpty(mwPassword))
             {
                 isConnected = false;         
                 return false;
@@ -429,10 +428,9 @@ namespace DAO.MillePat
             }
 
             string resultset = InternalTabelleGetResultsetPerRicerca(tabella, modalita, valore);
-            // Splitting on CRLF gives an extra empty element when the resultset ends with a
-            // newline, and that element is added as a row too. A row with more fields than there
-            // are columns makes Rows.Add throw.
-            string[] righe = System.Text.RegularExpressions.Regex.Split(resultset, "\r\n");
+            // Empty lines, as in an empty resultset or after a final newline, are no rows. A row
+            // with more fields than there are columns makes Rows.Add throw.
+            string[] righe = resultset.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
             foreach(string riga in  righe)
             {
                 string[] dati = System.Text.RegularExpressions.Regex.Split(riga.Replace("\"", ""), "\t");
