@@ -316,6 +316,15 @@ namespace DematReport.Tests
                              lines.Where(l => l.StartsWith("Impegnative ") && !l.Contains("prescritte")));
                 Assert.Equal(2 + 1 + 6, lines.Count(l => l.StartsWith("\"Terapia\"") || l.StartsWith("\"Accertamento\"")));
             }
+
+            // The other two writers put a red prescription's SAC protocol and booklet under their headers.
+            var rossa = new List<ImpegnativaDemat> { new ImpegnativaDemat { TipoRicetta = "Terapia", Protocollo = "P", NRE = "N", XdImpegnativa = "SAC1", Blocchetto = "B1" } };
+            var model = new FieldsToPrint { fileName = path, TotaleDematerializzate = "0", TotaleDPC = "1", TotaleNonDPC = "0", TotaleRosse = "1",
+                                            impegnativeDpc = rossa, ImpegnativeRosse = rossa };
+            new DEMAT_REPORT.Csv.PrintCsvFlussi().WriteFullReportToCsvFile(model);
+            Assert.StartsWith("Terapia; ;;SAC1;B1;", File.ReadAllLines(path).Last());
+            new DEMAT_REPORT.Csv.PrintCsvGenerici().WriteFullReportToCsvFile(model);
+            Assert.StartsWith("Terapia; ;;SAC1;B1;", File.ReadAllLines(path).Last());
         }
 
         [Fact]
@@ -334,7 +343,7 @@ namespace DematReport.Tests
                 ui.Handlers.Enqueue(SaveAs(report));
                 Control<Button>(form, "buttonReport").PerformClick();
                 Ui.Pump(100);
-                Assert.Single(ui.Messages);
+                Assert.Equal(new[] { "Errore. Ripetere l'esatrazione.", "Errore. Ripetere l'esatrazione." }, ui.Messages);
                 Assert.False(File.Exists(selected));
                 Assert.False(File.Exists(report));
             }

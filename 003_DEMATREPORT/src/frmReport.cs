@@ -401,8 +401,8 @@ namespace DEMAT_REPORT
         private void buttonEstrai_Click(object sender, EventArgs e)
         {
             // Save, format and full report stay disabled until the extraction succeeds. If it
-            // throws, they remain disabled and the results from the previous extraction stay in
-            // the boxes.
+            // throws, they remain disabled, the user is told, and the results from the previous
+            // extraction stay in the boxes.
             this.Cursor = Cursors.WaitCursor;
             this.NomeEstrazione = "";
             this.buttonSalva.Enabled = false;
@@ -493,6 +493,7 @@ namespace DEMAT_REPORT
             {
                 Logger.Error(this, Exp);
                 this.Cursor = Cursors.Default;
+                MessageBox.Show("Errore. Ripetere l'esatrazione.", "Sylenor", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
             this.Cursor = Cursors.Default;
@@ -928,9 +929,9 @@ namespace DEMAT_REPORT
             }
             catch (Exception Exp)
             {
-                // Errors here are only logged, with no message to the user, unlike
-                // buttonSalva_Click.
+                // Errors are logged and shown to the user, as in buttonSalva_Click.
                 Logger.Error(this, Exp);
+                MessageBox.Show("Errore. Ripetere l'esatrazione.", "Sylenor", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
             this.Cursor = Cursors.Default;

@@ -169,12 +169,12 @@ namespace DEMAT_REPORT.Csv
             if (campi.TotaleDPC != "0")
             {
                 WriteCampo(writer, null, "Impegnative rosse Dpc dematerializzate");
-                WriteCampo(writer, campi.impegnativeDpc, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore");
+                WriteCampo(writer, campi.impegnativeDpc, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore", true);
             }
             if (campi.TotaleNonDPC != "0")
             {
                 WriteCampo(writer, null, "Impegnative rosse Non Dpc dematerializzate");
-                WriteCampo(writer, campi.impegnativeRosseNonDpc, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore");
+                WriteCampo(writer, campi.impegnativeRosseNonDpc, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore", true);
             }
 
             writer.Close();
@@ -186,7 +186,8 @@ namespace DEMAT_REPORT.Csv
         /// <param name="writer"></param>
         /// <param name="impegnative"></param>
         /// <param name="area"></param>
-        private void WriteCampo(StreamWriter writer, List<ImpegnativaDemat> impegnative, String area)
+        /// <param name="rosse">Red prescriptions: XdImpegnativa and Blocchetto take the places of Protocollo and NRE.</param>
+        private void WriteCampo(StreamWriter writer, List<ImpegnativaDemat> impegnative, String area, bool rosse = false)
         {
             // A non-null area is followed by a blank line. No blank line follows the rows, so the
             // next section title comes directly after the last row.
@@ -202,8 +203,8 @@ namespace DEMAT_REPORT.Csv
                     i.TipoRicetta + ";" +
                     i.CognomePaziente + " " + i.NomePaziente + ";" +
                     i.CfPaziente + ";" +
-                    i.Protocollo + ";" +
-                    i.NRE + ";" +
+                    (rosse ? i.XdImpegnativa : i.Protocollo) + ";" +
+                    (rosse ? i.Blocchetto : i.NRE) + ";" +
                     i.DataDematerializzazione.ToString("dd-MM-yyyy") + ";" +
                     i.TipoDemat + ";" +
                     i.CognomePrescrittore + " " + i.NomePrescrittore

@@ -158,7 +158,7 @@ namespace DEMAT_REPORT.Csv
             if (campi.TotaleRosse != "0")
             {
                 WriteCampo(writer, null, "Impegnative rosse");
-                WriteCampo(writer, campi.ImpegnativeRosse, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore");
+                WriteCampo(writer, campi.ImpegnativeRosse, "Tipo Prescrizione;Nominativo Paziente;CF paziente;Protocollo SAC;N. Blocchetto;Data Prescrizione;Tipo Dematerializzazione;Prescrittore", true);
             }
             writer.Close();
         }
@@ -169,7 +169,8 @@ namespace DEMAT_REPORT.Csv
         /// <param name="writer"></param>
         /// <param name="impegnative"></param>
         /// <param name="area"></param>
-        private void WriteCampo(StreamWriter writer, List<ImpegnativaDemat> impegnative, String area)
+        /// <param name="rosse">Red prescriptions: XdImpegnativa and Blocchetto take the places of Protocollo and NRE.</param>
+        private void WriteCampo(StreamWriter writer, List<ImpegnativaDemat> impegnative, String area, bool rosse = false)
         {
             // The area and a blank line are written only when area is non-null. Nothing separates
             // these rows from whatever is written next.
@@ -186,8 +187,8 @@ namespace DEMAT_REPORT.Csv
                     i.TipoRicetta + ";" +
                     i.CognomePaziente + " " + i.NomePaziente +  ";" +
                     i.CfPaziente + ";"+
-                    i.Protocollo + ";" +
-                    i.NRE + ";" +
+                    (rosse ? i.XdImpegnativa : i.Protocollo) + ";" +
+                    (rosse ? i.Blocchetto : i.NRE) + ";" +
                     i.DataDematerializzazione.ToString("dd-MM-yyyy") + ";" +
                     i.TipoDemat + ";" +
                     i.CognomePrescrittore + " " + i.NomePrescrittore

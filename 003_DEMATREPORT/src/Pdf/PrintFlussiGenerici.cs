@@ -126,7 +126,8 @@ namespace DEMAT_REPORT.Pdf
 
                 // The file is written first, then Process.Start opens it with the program
                 // associated with its extension.
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -207,7 +208,8 @@ namespace DEMAT_REPORT.Pdf
                         objPdfLibrary.SetTextSize(7);
                     }
                 }
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -288,7 +290,8 @@ namespace DEMAT_REPORT.Pdf
                         objPdfLibrary.SetTextSize(7);
                     }
                 }
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -352,7 +355,8 @@ namespace DEMAT_REPORT.Pdf
                     PrintSingolaPaginaRosse(objPdfLibrary, "Impegnative rosse",
                         campi.ImpegnativeRosse, iL, iH, iW);
 
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }

@@ -126,7 +126,8 @@ namespace DEMAT_REPORT.Pdf
                         qp.SetTextSize(7);
                     }
                 }
-                qp.SaveToFile(campi.fileName);
+                if (qp.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 // Opens the saved file with the program Windows associates with PDF. The file must
                 // already exist, so this has to stay after SaveToFile.
                 Process.Start(campi.fileName);
@@ -215,7 +216,8 @@ namespace DEMAT_REPORT.Pdf
                         qp.SetTextSize(7);
                     }
                 }
-                qp.SaveToFile(campi.fileName);
+                if (qp.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -357,7 +359,8 @@ namespace DEMAT_REPORT.Pdf
                     }
                 }
                 
-                qp.SaveToFile(campi.fileName);
+                if (qp.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -432,7 +435,8 @@ namespace DEMAT_REPORT.Pdf
                 if (campi.TotaleDPC != "0")
                     PrintSingolaPaginaReportRosse(qp, campi.testoDPC,campi.impegnativeDpc, iL, iH, iW);
 
-                qp.SaveToFile(campi.fileName);
+                if (qp.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -468,17 +472,14 @@ namespace DEMAT_REPORT.Pdf
                     iT = PrintIntestazioneDemat(qp, iW, iT, iL);
                     qp.SetTextSize(7);
                 }
-                // Columns here are 5 units left of the header captions (270/390/530/600/710
-                // against 275/395/535/605/715). Only the first two and the patient CF match
-                // exactly.
                 qp.DrawText(15, iT, imp.TipoRicetta);
                 qp.DrawText(90, iT, imp.CognomePaziente + " " + imp.NomePaziente);
                 qp.DrawText(200, iT, imp.CfPaziente);
-                qp.DrawText(270, iT, imp.Protocollo);
-                qp.DrawText(390, iT, imp.NRE);
-                qp.DrawText(530, iT, imp.DataDematerializzazione.ToString("dd-MM-yyyy"));
-                qp.DrawText(600, iT, imp.TipoDemat);
-                qp.DrawText(710, iT, imp.CognomePrescrittore + " " + imp.NomePrescrittore);
+                qp.DrawText(275, iT, imp.Protocollo);
+                qp.DrawText(395, iT, imp.NRE);
+                qp.DrawText(535, iT, imp.DataDematerializzazione.ToString("dd-MM-yyyy"));
+                qp.DrawText(605, iT, imp.TipoDemat);
+                qp.DrawText(715, iT, imp.CognomePrescrittore + " " + imp.NomePrescrittore);
                 iT += 10;
             }
         }
@@ -513,11 +514,11 @@ namespace DEMAT_REPORT.Pdf
                 qp.DrawText(15, iT, imp.TipoRicetta);
                 qp.DrawText(90, iT, imp.CognomePaziente + " " + imp.NomePaziente);
                 qp.DrawText(200, iT, imp.CfPaziente);
-                qp.DrawText(270, iT, imp.XdImpegnativa);
-                qp.DrawText(390, iT, imp.Blocchetto);
-                qp.DrawText(530, iT, imp.DataDematerializzazione.ToString("dd-MM-yyyy"));
-                qp.DrawText(600, iT, imp.TipoDemat);
-                qp.DrawText(710, iT, imp.CognomePrescrittore + " " + imp.NomePrescrittore);
+                qp.DrawText(275, iT, imp.XdImpegnativa);
+                qp.DrawText(395, iT, imp.Blocchetto);
+                qp.DrawText(535, iT, imp.DataDematerializzazione.ToString("dd-MM-yyyy"));
+                qp.DrawText(605, iT, imp.TipoDemat);
+                qp.DrawText(715, iT, imp.CognomePrescrittore + " " + imp.NomePrescrittore);
                 iT += 10;
             }
         }

@@ -123,7 +123,8 @@ namespace DEMAT_REPORT.Pdf
                     }
                 }
                 // The file is saved before Process.Start opens it with the associated viewer.
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -208,7 +209,8 @@ namespace DEMAT_REPORT.Pdf
                         objPdfLibrary.SetTextSize(7);
                     }
                 }
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -293,7 +295,8 @@ namespace DEMAT_REPORT.Pdf
                         objPdfLibrary.SetTextSize(7);
                     }
                 }
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }
@@ -374,7 +377,8 @@ namespace DEMAT_REPORT.Pdf
                     PrintSingolaPaginaDemat(objPdfLibrary, "Impegnative dematerializzate",
                         campi.impegnativeDemat, iL, iH, iW);
 
-                objPdfLibrary.SaveToFile(campi.fileName);
+                if (objPdfLibrary.SaveToFile(campi.fileName) != 1)
+                    throw new Exception("Could not save " + campi.fileName);
                 Process.Start(campi.fileName);
             }
         }

@@ -143,7 +143,8 @@ namespace DEMAT_REPORT.SingleInstance
 
         /// <summary>
         /// With spegni false nothing happens. With true, frmReport.t, when set, is aborted and Join
-        /// is polled every 15 ms until it returns true; then the process exits with code 0.
+        /// is polled every 15 ms until it returns true; then the atom is deleted and the process
+        /// exits with code 0.
         /// </summary>
         private static void SpegniGps(bool spegni = false)
         {
@@ -156,6 +157,7 @@ namespace DEMAT_REPORT.SingleInstance
                     {
                     }
                 }
+                NativeMethods.GlobalDeleteAtom(atom);
                 Environment.Exit(0);
             }
         }
