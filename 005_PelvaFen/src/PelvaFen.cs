@@ -208,9 +208,9 @@ namespace PelvaFen
                 try
                 {
                     int loaded = _qp.LoadFromFile(fileName, password);
-                    // Only a return of exactly 1 is taken as success, so any other document ID is
-                    // reported as a missing file.
-                    if (loaded == 1)
+                    // LoadFromFile returns zero on failure, reported as a missing file; any other
+                    // value is the document ID.
+                    if (loaded != 0)
                     {
                         // The file is turned into bytes and the memory overload does the
                         // rendering, so StartPage, EndPage and PdfSource hold this file
@@ -249,7 +249,7 @@ namespace PelvaFen
                 try
                 {
                     int loaded = _qp.LoadFromFile(fileName, password);
-                    if (loaded == 1)
+                    if (loaded != 0)
                     {
                         byte[] source = _qp.SaveToString();
                         _qp.RemoveDocument(loaded);
@@ -303,10 +303,11 @@ namespace PelvaFen
             // check the engine
             if (_qp.Unlocked() == 1)
             {
+                int loaded = 0;
                 try
                 {
                     // loading the source ..
-                    int loaded = _qp.LoadFromString(source, password);
+                    loaded = _qp.LoadFromString(source, password);
                     // LoadFromString returns zero on failure; any other value is the document ID
                     // later passed to RemoveDocument.
                     if (loaded == 0)
@@ -353,9 +354,6 @@ namespace PelvaFen
                     // whole life of the returned image.
                     MemoryStream ms = new MemoryStream(stream);
                     ret = Image.FromStream(ms);
-
-                    // clean document
-                    _qp.RemoveDocument(loaded);
                 }
                 catch (Exception ex)
                 {
@@ -364,6 +362,11 @@ namespace PelvaFen
                     throw new PdfRenderEngineException(
                         PdfRenderEngineErrorCode.ERR_GENERIC,
                         ex.Message);
+                }
+                finally
+                {
+                    // clean document, after a failure too
+                    if (loaded != 0) _qp.RemoveDocument(loaded);
                 }
             }
 
@@ -378,13 +381,14 @@ namespace PelvaFen
             Image ret = null;
             if (_qp.Unlocked() == 1)
             {
+                int loaded = 0;
                 try
                 {
 
                     byte[] bytes;
 
                     // loading the source ..
-                    int loaded = _qp.LoadFromString(source, password);
+                    loaded = _qp.LoadFromString(source, password);
                     if (loaded == 0)
                     {
                         throw new PdfRenderEngineException(
@@ -407,15 +411,18 @@ namespace PelvaFen
 
                     MemoryStream ms = new MemoryStream(bytes);
                     ret = Image.FromStream(ms);
-                    // The document is removed only after the image has been decoded from the
-                    // returned bytes.
-                    _qp.RemoveDocument(loaded);
                 }
                 catch (Exception ex)
                 {
                     throw new PdfRenderEngineException(
                         PdfRenderEngineErrorCode.ERR_GENERIC,
                         ex.Message);
+                }
+                finally
+                {
+                    // The document is removed after the image has been decoded from the returned
+                    // bytes, or after a failure.
+                    if (loaded != 0) _qp.RemoveDocument(loaded);
                 }
             }
 
