@@ -34,7 +34,7 @@ namespace DematReport.Tests
             Host.Exec("insert into mn_v_prodotti values ('XDPC1', null, null, 'C10AA01'), ('XPSI1', '36', null, 'N05BA01'), " +
                       "('XOSS1', null, '279900', 'V03AN01'), ('XDEV1', null, null, '9XX'), ('XEPA1', null, null, 'B01AB05'), ('XNOR1', null, null, 'C09AA05')");
             Host.Exec("insert into mn_prodotti_fast values ('XPSI1', '00'), ('XNOR1', '00')");
-            Host.Exec("insert into mn_v_tbl_generica values ('DPC', '010201A', 'XDPC1,XDPC9'), ('DPC', '010201B', 'XDPC8')");
+            Host.Exec("insert into mn_v_tbl_generica values ('DPC', '010201A', E'XDPC9,\\nXDPC1'), ('DPC', '010201B', 'XDPC8')");
             string demat = "#?{0}@ *@#NRE{1}@# @?{2}@ #@SAC{1}#@";
             Prescription("D1", "XP1", "DEX0010", "DEX0010", From, "TER", string.Format(demat, "22", "1", Protocol), "S", null);
             Prescription("D2", "XP2", "DEX0010", "DEX0020", To, "ACC", string.Format(demat, "03", "2", Protocol), "S", null);

@@ -652,11 +652,12 @@ namespace DEMAT_REPORT
      
             foreach (string result in listResult)
             {
-                // Quotes are stripped before splitting on commas, as in GetDPCRegion, but without
-                // its newline stripping or empty-value filtering.
-                string[] row = result.Replace("\"", "").Split(',');
+                // Quotes and line breaks are stripped before splitting on commas, and empty values
+                // are dropped, as in GetDPCRegion.
+                string[] row = result.Replace("\"", "").Replace("\n", "").Replace("\r", "").Split(',');
                 foreach (string value in row)
-                    listDPC.Add(value);
+                    if (!string.IsNullOrEmpty(value))
+                        listDPC.Add(value);
             }
             return listDPC;           
         }
