@@ -87,17 +87,17 @@ namespace DEMAT_REPORT
             // back, so the two adjustments must stay paired.
             if (!this.panelDPC.Visible) 
             {
-                var triggerHeight = this.panelDPC.Height;
-                this.Height = this.Height - triggerHeight;
-                this.panel1.Height = this.panel1.Height - triggerHeight;
-                this.groupBoxRisultati.Height = this.groupBoxRisultati.Height - triggerHeight;
+                var panelDPCHeight = this.panelDPC.Height;
+                this.Height = this.Height - panelDPCHeight;
+                this.panel1.Height = this.panel1.Height - panelDPCHeight;
+                this.groupBoxRisultati.Height = this.groupBoxRisultati.Height - panelDPCHeight;
             }
         }
 
         #endregion
 
 
-        #region M-narrow -------------------------------------------------------------------------------------------
+        #region Device events and exit -----------------------------------------------------------------------------
         private void _hook_sylenor_action()
         {
             try
@@ -225,10 +225,10 @@ namespace DEMAT_REPORT
 
                             // This restores exactly the height removed in the constructor. The
                             // panel is only shown for region "010".
-                            var triggerHeight = this.panelDPC.Height;
-                            this.Height = this.Height + triggerHeight;
-                            this.panel1.Height = this.panel1.Height + triggerHeight;
-                            this.groupBoxRisultati.Height = this.groupBoxRisultati.Height + triggerHeight;
+                            var panelDPCHeight = this.panelDPC.Height;
+                            this.Height = this.Height + panelDPCHeight;
+                            this.panel1.Height = this.panel1.Height + panelDPCHeight;
+                            this.groupBoxRisultati.Height = this.groupBoxRisultati.Height + panelDPCHeight;
                         }
                         else
                         {
@@ -464,7 +464,7 @@ namespace DEMAT_REPORT
                     // is float division rather than integer division. For example, 30 electronic
                     // and 10 paper prescriptions that could have been electronic give 30 / 40 =
                     // 0.75, which shows as "75.00 %".
-                    var decPercentuale = (float)(listDematerializzate.Count / ((float)listDematerializzate.Count + (float)listNonDPC.Count));
+                    var decPercentuale = listDematerializzate.Count / ((float)listDematerializzate.Count + listNonDPC.Count);
                     decPercentuale = decPercentuale * 100;
                     textBoxPercentuale.Text = decPercentuale.ToString("n2") + " %";
                 }

@@ -131,12 +131,12 @@ namespace DEMAT_REPORT.SingleInstance
             {
                 if (mask == 'A')
                 {
-                    SpegniGps(false);
+                    SpegniApplicazione(false);
                     if (OnAmmessoAvvio != null) OnAmmessoAvvio();
                 }
                 else if (mask == 'S')
                 {
-                    SpegniGps(true);
+                    SpegniApplicazione(true);
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace DEMAT_REPORT.SingleInstance
         /// is polled every 15 ms until it returns true; then the atom is deleted and the process
         /// exits with code 0.
         /// </summary>
-        private static void SpegniGps(bool spegni = false)
+        private static void SpegniApplicazione(bool spegni = false)
         {
             if (spegni)
             {
