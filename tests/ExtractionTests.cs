@@ -166,7 +166,7 @@ namespace DematReport.Tests
             Assert.Equal(new[] { "R8" }, Rows(extractor.GetRicetteRosse(From, To, (int)GestioneEstrazioni.AMieiPazienti)));
             Assert.Equal(new[] { "N1" }, Rows(extractor.GetFuoriLea(From, To, (int)GestioneEstrazioni.SoloMiei)));
 
-            ImpegnativaDemat d2 = extractor.EstraiDematerializzate(From, To, 1).Single(i => i.RowId == "D2");
+            ImpegnativaDemat d2 = extractor.EstraiDematerializzate(From, To, (int)GestioneEstrazioni.SoloMiei).Single(i => i.RowId == "D2");
             Assert.Equal("NRE2", d2.NRE);
             Assert.Equal(Protocol, d2.Protocollo);
             Assert.Equal("SAC2", d2.XdImpegnativa);
@@ -181,25 +181,25 @@ namespace DematReport.Tests
         public void Piemonte_EachCategoryIsNotDematerialisable()
         {
             DbExtractor extractor = Extractor("dex010");
-            List<ImpegnativaDemat> rosse = extractor.GetRicetteRosse(From, To, 1);
-            Assert.Equal(new[] { "R1" }, extractor.EstraiImpegnativeRosseDPC("DEX0010", new List<string> { "XDPC1" }, From, To, 1).ToArray());
-            Assert.Equal(new[] { "R2" }, extractor.GetImpegnativeRossePsicotropi("DEX0010", From, To, 1).ToArray());
-            Assert.Equal(new[] { "R3" }, extractor.GetImpegnativeRosseOssigeno("DEX0010", From, To, 1).ToArray());
-            Assert.Equal(new[] { "R4" }, extractor.GetImpegnativeRosseFarmaceuticaPresidi("DEX0010", From, To, 1).ToArray());
-            Assert.Equal(new[] { "R5" }, extractor.GetImpegnativeRosseFarmaceuticaEparine("DEX0010", From, To, 1).ToArray());
-            Assert.Equal(new[] { "R6" }, extractor.GetImpegnativeRosseAccertamentiRichieste("DEX0010", From, To, 1).ToArray());
+            List<ImpegnativaDemat> rosse = extractor.GetRicetteRosse(From, To, (int)GestioneEstrazioni.SoloMiei);
+            Assert.Equal(new[] { "R1" }, extractor.EstraiImpegnativeRosseDPC("DEX0010", new List<string> { "XDPC1" }, From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
+            Assert.Equal(new[] { "R2" }, extractor.GetImpegnativeRossePsicotropi("DEX0010", From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
+            Assert.Equal(new[] { "R3" }, extractor.GetImpegnativeRosseOssigeno("DEX0010", From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
+            Assert.Equal(new[] { "R4" }, extractor.GetImpegnativeRosseFarmaceuticaPresidi("DEX0010", From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
+            Assert.Equal(new[] { "R5" }, extractor.GetImpegnativeRosseFarmaceuticaEparine("DEX0010", From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
+            Assert.Equal(new[] { "R6" }, extractor.GetImpegnativeRosseAccertamentiRichieste("DEX0010", From, To, (int)GestioneEstrazioni.SoloMiei).ToArray());
 
             List<ImpegnativaDemat> dpc, nonDpc;
-            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, 1, out dpc, out nonDpc);
+            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, (int)GestioneEstrazioni.SoloMiei, out dpc, out nonDpc);
             Assert.Equal(new[] { "R1", "R2", "R3", "R4", "R5", "R6" }, Rows(dpc));
             Assert.Equal(new[] { "R7" }, Rows(nonDpc));
 
             Host.Exec("update mn_v_tbl_generica set codice = '010000' || codice where codice like '010201%'");
-            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, 1, out dpc, out nonDpc);
+            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, (int)GestioneEstrazioni.SoloMiei, out dpc, out nonDpc);
             Assert.Contains("R1", Rows(dpc));
 
             Host.Exec("delete from mn_v_tbl_generica where tipo = 'DPC' and codice like '010%'");
-            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, 1, out dpc, out nonDpc);
+            extractor.GetNonDematerializzabiliPiemonte(rosse, From, To, (int)GestioneEstrazioni.SoloMiei, out dpc, out nonDpc);
             Assert.Equal(new[] { "R2", "R3", "R4", "R5", "R6" }, Rows(dpc));
             Assert.Equal(new[] { "R1", "R7" }, Rows(nonDpc));
         }

@@ -693,16 +693,16 @@ namespace DEMAT_REPORT
             // user is the holder. 2 means the user is both holder and prescriber. 3 means the user
             // is the holder and someone else prescribed. Any other value adds no filter, so rows
             // from every user come back.
-            if (soloMiei == 1)
+            if (soloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (soloMiei == 0)
+                if (soloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else 
-                if(soloMiei==2)
+                if (soloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if(soloMiei==3)
+                if (soloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             sql += "order by i.data_open desc";
@@ -732,16 +732,16 @@ namespace DEMAT_REPORT
 
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "nomePaziente", "cognomePaziente", "codice_fiscale", "data_esecuzione", "tipo_operazione", "commento", "nomePrescrittore", "cognomePrescrittore", "rowid", "blocchetto" };
@@ -778,16 +778,16 @@ namespace DEMAT_REPORT
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
 
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "codice", "rowid" };
@@ -823,16 +823,16 @@ namespace DEMAT_REPORT
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
 
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "nomePaziente", "cognomePaziente", "codice_fiscale", "data_esecuzione", "tipo_operazione", "commento", "nomePrescrittore", "cognomePrescrittore", "rowid", "blocchetto" };
@@ -859,16 +859,16 @@ namespace DEMAT_REPORT
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
 
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "codice", "rowid" };
@@ -902,16 +902,16 @@ namespace DEMAT_REPORT
             string sql = "select distinct i.codice, i.rowid from cart_impegnative i join cart_righe_impegnative r on i.codice = r.codice and r.rowid_imp = i.rowid and i.tipo_operaz = 'TER' join cart_terap t on t.codice=i.codice and t.rowid = r.rowid_tar where t.co_codifa in ( Select p.codice_prodotto from mn_v_prodotti p where p.co_attivo = '279900') and i.data_open >= '" + dataDa.ToString("yyyy-MM-dd") + "' and (concessi_ssn not like 'N' and (i.commento NOT like '%#?2_@%' AND i.commento NOT like '%#?03@%' AND i.commento NOT like '%#?0.3@%')) ";
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "codice", "rowid" };
@@ -946,16 +946,16 @@ namespace DEMAT_REPORT
             string sql = "select distinct i.codice, i.rowid from cart_impegnative i join cart_righe_impegnative r on i.codice = r.codice and r.rowid_imp = i.rowid and i.tipo_operaz = 'TER' join cart_terap t on t.codice=i.codice and t.rowid = r.rowid_tar where t.co_codifa in ( Select p.codice_prodotto from mn_v_prodotti p where substr(p.codice_atc, 1, 1) < 'A') and i.data_open >= '" + dataDa.ToString("yyyy-MM-dd") + "' and (concessi_ssn not like 'N' and (i.commento NOT like '%#?2_@%' AND i.commento NOT like '%#?03@%' AND i.commento NOT like '%#?0.3@%')) ";
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "codice", "rowid" };
@@ -989,16 +989,16 @@ namespace DEMAT_REPORT
             string sql = "select distinct i.codice, i.rowid from cart_impegnative i join cart_righe_impegnative r on i.codice = r.codice and r.rowid_imp = i.rowid and i.tipo_operaz = 'TER' join cart_terap t on t.codice=i.codice and t.rowid = r.rowid_tar where t.co_codifa in ( Select p.codice_prodotto from mn_v_prodotti p where codice_atc like 'B01AB%')and i.data_open >= '" + dataDa.ToString("yyyy-MM-dd") + "' and (concessi_ssn not like 'N' and (i.commento NOT like '%#?2_@%' AND i.commento NOT like '%#?03@%' AND i.commento NOT like '%#?0.3@%')) ";
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             string[] headerNames = { "codice", "rowid" };
@@ -1031,16 +1031,16 @@ namespace DEMAT_REPORT
             string sql = "select i.rowid from cart_impegnative i join pazienti p on p.codice = i.codice join users u on u.userid = i.prescrittore_id where i.data_open >= '" + dataDa.ToString("yyyy-MM-dd") + "' and (concessi_ssn not like 'N' and (i.commento NOT like '%#?2_@%' AND i.commento NOT like '%#?03@%' AND i.commento NOT like '%#?0.3@%')) ";
             if (dataA != null)
                 sql += "and i.data_open <= '" + dataA.Value.ToString("yyyy-MM-dd") + "' ";
-            if (SoloMiei == 1)
+            if (SoloMiei == (int)GestioneEstrazioni.SoloMiei)
                 sql += "AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 0)
+                if (SoloMiei == (int)GestioneEstrazioni.Entrambi)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 2)
+                if (SoloMiei == (int)GestioneEstrazioni.SoloMiei_SoloMiePrescrizioni)
                 sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id = " + Quote(codiceUser) + " ";
             else
-                if (SoloMiei == 3)
+                if (SoloMiei == (int)GestioneEstrazioni.AMieiPazienti)
                     sql += "AND i.titolare_id = " + Quote(codiceUser) + " AND i.prescrittore_id != " + Quote(codiceUser) + " ";
 
             // Keeps every red prescription whose operation type is not 'TER', with no product
