@@ -333,12 +333,10 @@ namespace PelvaFen
                     // a machine with no default printer has nothing to base the setup on.
                     string customPrinter = _qp.NewCustomPrinter(_qp.GetDefaultPrinterName());
                     // paper size setting
-                    _qp.SetupCustomPrinter(customPrinter, 1, (short)paper_size);
-                    // Setting 11 matches PdfPrintEngineSettingsCode.Orientation and setting 1
-                    // above matches Pape_size; the casts pass the PaperSize and PageOrientation
-                    // values through as shorts.
+                    _qp.SetupCustomPrinter(customPrinter, (int)PdfPrintEngineSettingsCode.Pape_size, (short)paper_size);
+                    // The casts pass the PaperSize and PageOrientation values through as shorts.
                     _qp.SetupCustomPrinter(customPrinter,
-                                            11,
+                                            (int)PdfPrintEngineSettingsCode.Orientation,
                                             (short)orientaton);
                     printOption = _qp.PrintOptions(printOption, customNameOption, customName);
                     // maxDimension bounds the larger side of the preview bitmap; the page is
