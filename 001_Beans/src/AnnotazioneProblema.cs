@@ -77,7 +77,6 @@ namespace Beans
         /// </summary>
         public void SetValuey(string key_name, string value)
         {
-            string lret = string.Empty;
             DateTime aux;
 
             switch (key_name)
@@ -106,7 +105,6 @@ namespace Beans
         public string ValueFromKey(String key_name)
         {
             string lret = string.Empty;
-            DateTime aux;
 
             switch (key_name)
             {
@@ -118,10 +116,9 @@ namespace Beans
                     break;
                 case "data_registrazione":
                     if (this.dataregistrazione == null) break;
-                    aux = this.dataregistrazione.Value;
                     // Dates are written as year-month-day regardless of culture; for example, 5
                     // March 2020 becomes "2020-03-05".
-                    lret = aux.ToString("yyyy-MM-dd");
+                    lret = this.dataregistrazione.Value.ToString("yyyy-MM-dd");
                     break;
                 case "id_problema_mw":
                     lret = this.idproblema;

@@ -93,7 +93,6 @@ namespace Beans
         /// </summary>
         public void SetValuey(string key_name, string value)
         {
-            string lret = string.Empty;
             DateTime aux;
 
 
@@ -125,7 +124,6 @@ namespace Beans
         public string ValueFromKey(String key_name)
         {
             string lret = string.Empty;
-            DateTime aux;
 
             switch (key_name)
             {
@@ -137,9 +135,8 @@ namespace Beans
                     break;
                 case "data_registrazione":
                     if (this._data_registrazione == null) break;
-                    aux = this._data_registrazione.Value;
                     // The output date format is fixed at year-month-day, for example "2021-11-30".
-                    lret = aux.ToString("yyyy-MM-dd");
+                    lret = this._data_registrazione.Value.ToString("yyyy-MM-dd");
                     break;
                 case "codice_minsan":
                     lret = this._codice_minsan;

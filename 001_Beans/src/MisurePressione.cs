@@ -105,7 +105,6 @@ namespace Beans
         /// </summary>
         public void SetValuey(string key_name, string value)
         {
-            String tmp = string.Empty;
             DateTime tmpDate;
             switch (key_name)
             {

@@ -154,7 +154,6 @@ namespace Beans
 		/// </summary>
 		public void SetValuey(string key_name, string value)
 		{
-			string strvalue = string.Empty;
 			switch (key_name)
 			{
 				// nome_vaccino is stored in the field behind Nome.

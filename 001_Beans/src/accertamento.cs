@@ -110,8 +110,6 @@ namespace Beans
         /// </summary>
         public void SetValuey(string key_name, string value)
         {
-            string str_data = string.Empty;
-
             switch (key_name)
             {
                 // This key maps to the final branch, not the initial one. ValueFromKey reads it
@@ -186,24 +184,21 @@ namespace Beans
                 // empty string, never null.
                 case "data_richiesta":
                      if (_data_richiesta != null){
-                         DateTime dt_dr = (DateTime)_data_richiesta;
-                         str_data = dt_dr.ToString("yyyy-MM-dd");
+                         str_data = _data_richiesta.Value.ToString("yyyy-MM-dd");
                      }
                      break;
                 // Same rule as data_richiesta: yyyy-MM-dd, or empty when unset.
                 case "data_esecuzione":
                      if (_data_esecuzione != null)
                      {
-                         DateTime dt_de = (DateTime)_data_esecuzione;
-                         str_data = dt_de.ToString("yyyy-MM-dd");
+                         str_data = _data_esecuzione.Value.ToString("yyyy-MM-dd");
                      }
                     break;
                 // Same rule as data_richiesta: yyyy-MM-dd, or empty when unset.
                 case "data_esecuzione_presunta":
                      if (_data_esecuzione_presunta != null)
                      {
-                         DateTime dt_dep = (DateTime)_data_esecuzione_presunta;
-                         str_data = dt_dep.ToString("yyyy-MM-dd");
+                         str_data = _data_esecuzione_presunta.Value.ToString("yyyy-MM-dd");
                      }
                     break;
                 case "codice_mw_tipo_esenzione":

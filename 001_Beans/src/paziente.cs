@@ -462,13 +462,11 @@ namespace Beans
                 // A null birth date gives an empty string. A set date is written as yyyy-MM-dd.
                 case "data_nascita":
                     if (this.DataNascita == null) break;
-                    DateTime dt = (DateTime)this.DataNascita;
-                    str_data = dt.ToString("yyyy-MM-dd");
+                    str_data = this.DataNascita.Value.ToString("yyyy-MM-dd");
                     break;
                 // Gives the numeric value of the privacy level enum as text, not its name.
                 case "privacy_autorizzazione":
-                    int intLivelloPrivacy = (int)this.livelloprivacy;
-                    str_data = intLivelloPrivacy.ToString();
+                    str_data = ((int)this.livelloprivacy).ToString();
                     break;
                 // Throws NullReferenceException when no holder is assigned.
                 case "id_titolare":
@@ -556,15 +554,13 @@ namespace Beans
                 // A null choice date gives an empty string. A set date is written as yyyy-MM-dd.
                 case "mmg_data_scelta":
                     if (this.MmgDataScelta == null) break;
-                    DateTime dt3 = (DateTime)this.MmgDataScelta;
-                    str_data = dt3.ToString("yyyy-MM-dd");
+                    str_data = this.MmgDataScelta.Value.ToString("yyyy-MM-dd");
                     break;
                 // A null revocation date, as for patients who were never revoked, gives an empty
                 // string.
                 case "mmg_data_revoca":
                     if (this.MmgDataRevoca == null) break;
-                    DateTime dt4 = (DateTime)this.MmgDataRevoca;
-                    str_data = dt4.ToString("yyyy-MM-dd");
+                    str_data = this.MmgDataRevoca.Value.ToString("yyyy-MM-dd");
                     break;
                 
             }
